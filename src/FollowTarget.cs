@@ -29,30 +29,30 @@ public class FollowTarget : MonoBehaviour
         transform.position = (player1.position + player2.position) / 2 + offset;
 
         // 摄像机的视野
-        float x = Mathf.Abs((player1.position - player2.position).z);
-        float y = Mathf.Abs((player1.position - player2.position).x);
-        float size1 = 10;
-        float size2 = 10;
+        float gapZ = Mathf.Abs((player1.position - player2.position).z);
+        float gapX = Mathf.Abs((player1.position - player2.position).x);
+        float sizeX = 10;
+        float sizeZ = 10;
         // Zoom grows linearly past each threshold. For example, an x gap of 45 gives size 15, and
         // a z gap of 30 gives size 20.
-        if (y >= 30)
+        if (gapX >= 30)
         {
-            size1 = y / 30f * 10;
+            sizeX = gapX / 30f * 10;
         }
-        if(x >= 15)
+        if(gapZ >= 15)
         {
-            size2 = x / 15 * 10;
+            sizeZ = gapZ / 15 * 10;
         }
         // The larger size wins, and the size never drops below 10.
-        if (size1 > 10 || size2 > 10)
+        if (sizeX > 10 || sizeZ > 10)
         {
-            if (size1 > size2)
+            if (sizeX > sizeZ)
             {
-                camera.orthographicSize = size1;
+                camera.orthographicSize = sizeX;
             }
             else
             {
-                camera.orthographicSize = size2;
+                camera.orthographicSize = sizeZ;
             }            
         }
         else
