@@ -47,10 +47,9 @@ public class TankHealth : MonoBehaviour
         {
             // The integer Random.Range excludes its maximum, so each hit removes 10 to 19. hp can
             // go below zero, which is why the block below sets the slider to 0.
-            hp = hp - Random.Range(10
-                , 20);
+            hp = hp - Random.Range(10, 20);
             // 更新进度条
-            hpSlider.value = (float)hp / (float)hpTotal; 
+            hpSlider.value = (float)hp / hpTotal; 
         }
         
 
